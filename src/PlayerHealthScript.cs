@@ -86,8 +86,6 @@ public class PlayerHealthScript : MonoBehaviour {
             count1 = count1 + 3 * Time.deltaTime;
         }
 
-        // count2 is raised here and again below, so player two's pool fills at twice player one's
-        // rate.
         if (count2 < 500)
         {
             count2 = count2 + 3 * Time.deltaTime;
@@ -95,26 +93,22 @@ public class PlayerHealthScript : MonoBehaviour {
         
 
 
-        // A heal costs 300 points and adds 30 health; health is not capped at startingHealth and
-        // the slider is not refreshed here.
+        // A heal costs 300 points and adds 30 health; health is not capped at startingHealth.
         if (count1 >= 300 && Input.GetKeyDown("q"))
         {
             currentHealth = currentHealth + 30;
             count1 = count1 - 300;
+            healthSlider.value = currentHealth;
         }
 
-        // The damage boost needs 300 points but does not subtract them, so every press adds 5
-        // damage while the pool stays at 300 or more.
+        // The damage boost spends 300 points and adds 5 damage to that player's next shells.
         if (count1 >= 300 && Input.GetKeyDown("e"))
         {
             playerOneShellScript.attackDamage = playerOneShellScript.attackDamage + 5;
+            count1 = count1 - 300;
           
         }
 
-        if (count2 < 500)
-        {
-            count2 = count2 + 3 * Time.deltaTime;
-        }
 
 
         
@@ -124,12 +118,14 @@ public class PlayerHealthScript : MonoBehaviour {
             Debug.Log("homo");
             playerTwoCurrentHealth = playerTwoCurrentHealth + 30;
             count2 = count2 - 300;
+            playerTwoHealthSlider.value = playerTwoCurrentHealth;
         }
 
         if (count2 >= 300 && Input.GetKeyDown("0"))
         {
             // playerTwoShellScript is only assigned when playerTwoShell was set in Awake.
             playerTwoShellScript.attackDamage = playerTwoShellScript.attackDamage + 5;
+            count2 = count2 - 300;
         }
 
         // GetKey rather than GetKeyDown, so holding Space after a death reloads on the first frame

@@ -21,9 +21,6 @@ public class resurssit : MonoBehaviour {
        
         scoreText = GetComponent<Text>();
         projectileClass = 0;
-        // projectile and scoreText come from the same Text component, so the class number written
-        // in Update replaces the count.
-        projectile = GetComponent<Text>();
     }
 
     // Update is called once per frame
