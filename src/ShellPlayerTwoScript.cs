@@ -26,8 +26,8 @@ public class ShellPlayerTwoScript : MonoBehaviour{
         playerOne = GameObject.FindGameObjectWithTag("Player1");
         playerTwo = GameObject.FindGameObjectWithTag("Player");
         source = GetComponent<AudioSource>();
-        // Destruction is always scheduled after maxLifeTime (2 s), so the countdown checks below
-        // are seldom what removes the shell.
+        // Destruction is always scheduled after maxLifeTime (2 s), so the floor and shell countdown
+        // checks below are seldom what removes the shell.
         Destroy(gameObject, maxLifeTime);
         // Health is looked up on the "Player"-tagged object even though this shell damages
         // "Player1".
@@ -56,9 +56,8 @@ public class ShellPlayerTwoScript : MonoBehaviour{
 
             rotateSpeed = 0;
             playerHealth.TakePlayerTwoDamage(attackDamage);
-            // Each collision subtracts only one frame's deltaTime from 3, so countdown normally
-            // stays above 0 and this Destroy seldom runs.
-            countdown -= Time.deltaTime;
+            // A castle hit ends the countdown, so the shell is destroyed and damages only once.
+            countdown = 0;
             if (countdown <= 0)
             {
                 Destroy(gameObject);

@@ -45,9 +45,8 @@ public class ShellScript : MonoBehaviour
 
             rotateSpeed = 0;
             playerHealth.TakeDamage(attackDamage);
-            // One frame's deltaTime per collision is much less than 3, so the shell normally
-            // disappears through the lifetime timer from Start.
-            countdown -= Time.deltaTime;
+            // A castle hit ends the countdown, so the shell is destroyed and damages only once.
+            countdown = 0;
 
             if (countdown <= 0)
             {

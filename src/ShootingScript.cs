@@ -32,6 +32,7 @@ public class ShootingScript : MonoBehaviour
     public float minLaunchForce = 15;
     public float maxLaunchForce = 30;
     private float currentLaunchForce;
+    private bool fireHeld;
     private float shootStart;
     float shootCooldown = 0.5f;
     private int rampDirection = 1;
@@ -54,6 +55,7 @@ public class ShootingScript : MonoBehaviour
     private string firePlayerTwoButton;
     private int rampPlayerTwoDirection = 1;
     private float currentPlayerTwoLaunchForce;
+    private bool firePlayerTwoHeld;
     private float chargePlayerTwoPerSecond;
     private float shootPlayerTwoStart;
 
@@ -184,9 +186,9 @@ public class ShootingScript : MonoBehaviour
             aimSlider.value = currentLaunchForce;
         }
 
-        // GetButtonUp is polled in FixedUpdate, so a release that falls between physics steps can
-        // be missed or seen twice.
-        if (Input.GetButtonUp(fireButton) && Time.time > shootStart + shootCooldown)
+        // The release is read against the button's state at the last physics step, so it is seen
+        // once however the physics steps fall between frames.
+        if (fireHeld && !Input.GetButton(fireButton) && Time.time > shootStart + shootCooldown)
         {
           
 
@@ -196,6 +198,7 @@ public class ShootingScript : MonoBehaviour
            
             
         }
+        fireHeld = Input.GetButton(fireButton);
 
 
 
@@ -224,10 +227,11 @@ public class ShootingScript : MonoBehaviour
             aimPlayerTwoSlider.value = currentPlayerTwoLaunchForce; 
         }
 
-        if (Input.GetButtonUp(firePlayerTwoButton) && Time.time > shootPlayerTwoStart + shootCooldown)
+        if (firePlayerTwoHeld && !Input.GetButton(firePlayerTwoButton) && Time.time > shootPlayerTwoStart + shootCooldown)
         {
             FirePlayerTwo();
         }
+        firePlayerTwoHeld = Input.GetButton(firePlayerTwoButton);
        
     }
 

@@ -64,10 +64,12 @@ public class BattleTests
         Assert.Equal(180, health.currentHealth);
         Assert.Equal(180, Game.Find<Slider>("HealthSlider").value);
         Assert.Equal("shellShot castleHit", Game.Sounds());
+        Assert.Null(GameObject.Find("Shell(Clone)"));
         Game.Shoot("up", 4, "Fire2", 10);
         Assert.Equal(180, health.playerTwoCurrentHealth);
         Assert.Equal(180, Game.Find<Slider>("PlayerTwoHealthSlider").value);
         Assert.Equal("shellShot castleHit", Game.Sounds());
+        Assert.Null(GameObject.Find("PlayerTwoShell(Clone)"));
 
         Game.Shoot("s", 4, "Fire1", 1);
         Assert.Equal(0, Game.Find<ShellScript>("Shell(Clone)").rotateSpeed);

@@ -146,8 +146,6 @@ namespace UnityEngine
 
         public static bool GetButton(string buttonName) => GetKey(buttonName);
 
-        public static bool GetButtonUp(string buttonName) => before.Contains(buttonName) && !held.Contains(buttonName);
-
         static string Name(KeyCode key) => key.ToString().ToLowerInvariant();
     }
 
