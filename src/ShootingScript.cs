@@ -241,7 +241,7 @@ public class ShootingScript : MonoBehaviour
     {
         shootStart = Time.time;
 
-        Rigidbody2D shellInstance = Instantiate(Shell, fireTransform.position, fireTransform.rotation) as Rigidbody2D;
+        Rigidbody2D shellInstance = Instantiate(Shell, fireTransform.position, fireTransform.rotation);
         // The charge becomes speed along fireTransform.forward; only its x and y carry into the 2D
         // velocity.
         shellInstance.velocity = currentLaunchForce * fireTransform.forward;
@@ -258,7 +258,7 @@ public class ShootingScript : MonoBehaviour
 
         // Player two's shell uses its own prefab so its collision rules treat the tags the other
         // way round.
-        Rigidbody2D playerTwoShellInstance = Instantiate(playerTwoShell, firePlayerTwoTransform.position, firePlayerTwoTransform.rotation) as Rigidbody2D;
+        Rigidbody2D playerTwoShellInstance = Instantiate(playerTwoShell, firePlayerTwoTransform.position, firePlayerTwoTransform.rotation);
         playerTwoShellInstance.velocity = currentPlayerTwoLaunchForce * firePlayerTwoTransform.forward;
         currentPlayerTwoLaunchForce = minLaunchForce;
        

@@ -13,16 +13,16 @@ namespace UnityEngine
         public string name;
 
         /// <summary>Clones the whole GameObject of a component into the scene and returns the clone's matching component.</summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var component = (Component)original;
+            var component = (Component)(Object)original;
             var prefab = component.gameObject;
             var clone = new GameObject(prefab.name + "(Clone)") { tag = prefab.tag };
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             foreach (var c in prefab.components.Skip(1))
                 clone.Add((Component)c.MemberwiseClone());
-            return clone.components[prefab.components.IndexOf(component)];
+            return (T)(Object)clone.components[prefab.components.IndexOf(component)];
         }
 
         public static void Destroy(Object obj, float t = 0) => PlayerLoop.destroys.Add(((GameObject)obj, Time.time + t));
