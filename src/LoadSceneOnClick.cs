@@ -66,7 +66,7 @@ public class LoadSceneOnClick : MonoBehaviour {
         if (Cuntdown <= -0.5)
         {
             check = false;
-            SceneManager.LoadScene(1);
+            SceneManager.LoadScene(sceneIndex);
         }
 
         
