@@ -15,7 +15,7 @@ public class LoadSceneOnClick : MonoBehaviour {
     int sceneIndex = 1;
     public AudioClip Contdown;
     AudioSource source;
-    bool check;
+    bool countingDown;
    
 
 	void Start(){
@@ -38,7 +38,7 @@ public class LoadSceneOnClick : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.Space) && Cuntdown > 0.5)
         {
            
-            check = true;
+            countingDown = true;
             source.Stop();
 
 
@@ -47,7 +47,7 @@ public class LoadSceneOnClick : MonoBehaviour {
             source.PlayOneShot(Contdown, 1.0f);
         }
 
-        if (check)
+        if (countingDown)
         {
             // With "0" formatting, 2.6 shows as "3", so the display rounds to the nearest whole
             // number.
@@ -65,7 +65,7 @@ public class LoadSceneOnClick : MonoBehaviour {
         // scene loads.
         if (Cuntdown <= -0.5)
         {
-            check = false;
+            countingDown = false;
             SceneManager.LoadScene(sceneIndex);
         }
 
